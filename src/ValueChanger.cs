@@ -1,0 +1,110 @@
+using UnityEngine;
+
+public enum ValueType
+{
+    TimeStep,
+    TimeOffset,
+    CirclePosX,
+    CirclePosY,
+    CirclePosZ,
+    CircleRotX,
+    CircleRotY,
+    CircleRotZ,
+    CircleRadius,
+    LineRotX,
+    LineRotY,
+    LineRotZ,
+    LineLength,
+    ColorRange,
+    ColorOffset
+}
+
+public enum ValueParameter
+{
+    Center,
+    Amplitude,
+    Period,
+    Phase
+}
+
+public class ValueChanger : MonoBehaviour
+{
+    [Tooltip("Whether to use a SineWave or linear increase function")]
+    public bool SineWave;
+    [Tooltip("The oscillator to change")]
+    public ValueType Type;
+    [Tooltip("The oscillator parameter to change")]
+    public ValueParameter Parameter;
+    [Tooltip("The rate of change (frequency if in Sine Wave mode)")]
+    public float ChangeRate = 0.01f;
+    [Tooltip("The change amplitude (if in Sine Wave mode)")]
+    public float ChangeAmount = 0.1f;
+    float t;
+    LineCircle LC;
+
+
+    private void Update()
+    {
+        // Looks up the LineCircle lazily and retries each frame until one exists.
+        if (LC == null)
+            LC = FindObjectOfType<LineCircle>();
+
+        if (LC == null)
+            return;
+
+        // Applies the value before advancing t, so the first frame writes the value for t at 0.
+        UpdateValue();
+        // In sine mode ChangeRate is cycles per second, e.g. 0.5 gives one full wave every 2
+        // seconds.
+        t += Time.deltaTime * ChangeRate;
+    }
+
+    void UpdateValue()
+    {
+        // TimeStep and TimeOffset leave index at 0, so the parameter write below also hits
+        // oscillator 0.
+        int index = 0;
+
+        // Determine oscillator index (ugly, I know)
+        if (Type == ValueType.TimeStep)
+            LC.Pattern.TimeStep = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
+        else if (Type == ValueType.TimeOffset)
+            LC.Pattern.TimeOffset = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
+        else if (Type == ValueType.CirclePosX)
+            index = 0;
+        else if (Type == ValueType.CirclePosY)
+            index = 1;
+        else if (Type == ValueType.CirclePosZ)
+            index = 2;
+        else if (Type == ValueType.CircleRotX)
+            index = 3;
+        else if (Type == ValueType.CircleRotY)
+            index = 4;
+        else if (Type == ValueType.CircleRotZ)
+            index = 5;
+        else if (Type == ValueType.LineRotX)
+            index = 6;
+        else if (Type == ValueType.LineRotY)
+            index = 7;
+        else if (Type == ValueType.LineRotZ)
+            index = 8;
+        else if (Type == ValueType.CircleRadius)
+            index = 9;
+        else if (Type == ValueType.LineLength)
+            index = 10;
+        else if (Type == ValueType.ColorRange)
+            index = 11;
+        else if (Type == ValueType.ColorOffset)
+            index = 12;
+
+        // Determine oscillator parameter (still ugly, but fine for my purposes)
+        if (Parameter == ValueParameter.Center)
+            LC.Pattern.Oscillators[index].Center = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
+        else if (Parameter == ValueParameter.Amplitude)
+            LC.Pattern.Oscillators[index].Amplitude = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
+        else if (Parameter == ValueParameter.Period)
+            LC.Pattern.Oscillators[index].Period = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
+        else if (Parameter == ValueParameter.Phase)
+            LC.Pattern.Oscillators[index].Phase = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
+    }
+}
