@@ -50,12 +50,15 @@ public class LineCircle_2DUI_Handler : MonoBehaviour
     }
     public void SetOpacity(float value)
     {
+        lineCircle.Opacity = value;
     }
     public void SetRenderLines(bool value)
     {
+        lineCircle.RenderLines = value;
     }
     public void SetRenderFill(bool value)
     {
+        lineCircle.RenderFill = value;
     }
     public void SetCameraMode(int value)
     {

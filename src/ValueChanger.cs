@@ -61,8 +61,6 @@ public class ValueChanger : MonoBehaviour
 
     void UpdateValue()
     {
-        // TimeStep and TimeOffset leave index at 0, so the parameter write below also hits
-        // oscillator 0.
         int index = 0;
 
         // Determine oscillator index (ugly, I know)
@@ -83,19 +81,23 @@ public class ValueChanger : MonoBehaviour
         else if (Type == ValueType.CircleRotZ)
             index = 5;
         else if (Type == ValueType.LineRotX)
-            index = 6;
-        else if (Type == ValueType.LineRotY)
             index = 7;
-        else if (Type == ValueType.LineRotZ)
+        else if (Type == ValueType.LineRotY)
             index = 8;
-        else if (Type == ValueType.CircleRadius)
+        else if (Type == ValueType.LineRotZ)
             index = 9;
+        else if (Type == ValueType.CircleRadius)
+            index = 6;
         else if (Type == ValueType.LineLength)
             index = 10;
         else if (Type == ValueType.ColorRange)
             index = 11;
         else if (Type == ValueType.ColorOffset)
             index = 12;
+
+        // TimeStep and TimeOffset have no oscillator.
+        if (Type == ValueType.TimeStep || Type == ValueType.TimeOffset)
+            return;
 
         // Determine oscillator parameter (still ugly, but fine for my purposes)
         if (Parameter == ValueParameter.Center)
