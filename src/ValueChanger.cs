@@ -69,31 +69,31 @@ public class ValueChanger : MonoBehaviour
         else if (Type == ValueType.TimeOffset)
             LC.Pattern.TimeOffset = SineWave ? Mathf.Sin(t * Mathf.PI * 2) * ChangeAmount : t;
         else if (Type == ValueType.CirclePosX)
-            index = 0;
+            index = ID.CirclePosX;
         else if (Type == ValueType.CirclePosY)
-            index = 1;
+            index = ID.CirclePosY;
         else if (Type == ValueType.CirclePosZ)
-            index = 2;
+            index = ID.CirclePosZ;
         else if (Type == ValueType.CircleRotX)
-            index = 3;
+            index = ID.CircleRotX;
         else if (Type == ValueType.CircleRotY)
-            index = 4;
+            index = ID.CircleRotY;
         else if (Type == ValueType.CircleRotZ)
-            index = 5;
+            index = ID.CircleRotZ;
         else if (Type == ValueType.LineRotX)
-            index = 7;
+            index = ID.LineRotX;
         else if (Type == ValueType.LineRotY)
-            index = 8;
+            index = ID.LineRotY;
         else if (Type == ValueType.LineRotZ)
-            index = 9;
+            index = ID.LineRotZ;
         else if (Type == ValueType.CircleRadius)
-            index = 6;
+            index = ID.CircleRad;
         else if (Type == ValueType.LineLength)
-            index = 10;
+            index = ID.LineLength;
         else if (Type == ValueType.ColorRange)
-            index = 11;
+            index = ID.ColorRange;
         else if (Type == ValueType.ColorOffset)
-            index = 12;
+            index = ID.ColorOffset;
 
         // TimeStep and TimeOffset have no oscillator.
         if (Type == ValueType.TimeStep || Type == ValueType.TimeOffset)
