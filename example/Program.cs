@@ -1,4 +1,4 @@
-// The start: builds the scene and runs its frames by the commands it reads (see README).
+// Builds the scene and runs its frames by the commands it reads (see README).
 using System;
 using System.Globalization;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine and its UI, from the calls of src/ and the start. It renders
+// Stand-in for the Unity engine and its UI, from the calls of src/ and example/. It renders
 // nothing: Graphics keeps the last frame's draws. The host runs frames (Engine) and sets Input.
 using System;
 using System.Collections;

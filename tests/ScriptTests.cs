@@ -5,8 +5,8 @@ using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 using Xunit;
 
-// Each test runs the start's scene frame by frame, as the engine would; one class, so one at a time.
-public class JobTests
+// Each test runs the example's scene frame by frame, as the engine would; one class, so one at a time.
+public class ScriptTests
 {
     readonly Scene scene = new Scene();
 
