@@ -13,7 +13,7 @@ public class CameraControl : MonoBehaviour
     /// <summary>
     /// (-1,-1,-1) marks that no drag has started; only x is tested.
     /// </summary>
-    private Vector3 startPos = new Vector3(-1, -1, -1);
+    private Vector3 mouseStartPos = new Vector3(-1, -1, -1);
     private Vector3 startPosition = Vector3.zero;
 
     private LineCircle_2DUI_Toggle UI;
@@ -53,17 +53,17 @@ public class CameraControl : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0))
         {
-            startPos = Input.mousePosition;
+            mouseStartPos = Input.mousePosition;
             startPosition = transform.position;
         }
 
-        if (Input.GetMouseButton(0) && startPos.x != -1)
+        if (Input.GetMouseButton(0) && mouseStartPos.x != -1)
         {
             var endPos = Input.mousePosition;
 
             // Start minus current moves the view against the mouse. A full-width drag moves
             // moveSpeed × orthographicSize units: half width at speed 3, size 5 gives 7.5.
-            Vector3 mouseDelta = (startPos - endPos);
+            Vector3 mouseDelta = (mouseStartPos - endPos);
             mouseDelta.x /= Screen.width;
             mouseDelta.y /= Screen.height;
             mouseDelta *= moveSpeed;
@@ -74,7 +74,7 @@ public class CameraControl : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0))
         {
-            startPos = new Vector3(-1, -1, -1);
+            mouseStartPos = new Vector3(-1, -1, -1);
         }
     }
 }
